@@ -1,0 +1,27 @@
+using System;
+using System.Drawing;
+using System.Drawing.Text;
+using System.Windows.Forms;
+
+namespace Design
+{
+    /// <summary>
+    /// Medium icon button. Its font is fixed to the M icon font on every paint.
+    /// </summary>
+    public class PTIconBtnM : PTButton
+    {
+        public PTIconBtnM()
+        {
+            Font = PTFont.fontFlaticonM;
+            MinimumSize = new Size(30, 30);
+            Paint += new PaintEventHandler(myPaint);
+        }
+
+        void myPaint(Object sender, PaintEventArgs e)
+        {
+            e.Graphics.TextRenderingHint = TextRenderingHint.AntiAlias;
+            // Reassigned on every paint, so a Font set by a caller does not stick.
+            Font = PTFont.fontFlaticonM;
+        }
+    }
+}

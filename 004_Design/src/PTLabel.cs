@@ -1,0 +1,28 @@
+using System;
+using System.Drawing;
+using System.Drawing.Text;
+using System.Windows.Forms;
+
+namespace Design
+{
+    /// <summary>
+    /// Themed label in the normal Ubuntu font. Unlike the icon controls, it keeps any Font a caller
+    /// assigns.
+    /// </summary>
+    public class PTLabel : Label
+    {
+        public PTLabel()
+        {
+            ForeColor = PTColor.LabelNormalFore;
+            BackColor = PTColor.LabelNormalBack;
+            Font = PTFont.fontUbuntu;
+            Paint += new PaintEventHandler(myPaint);
+        }
+
+        void myPaint(Object sender, PaintEventArgs e)
+        {
+            // Only the rendering hint is set. The font and colours come from the properties.
+            e.Graphics.TextRenderingHint = TextRenderingHint.AntiAlias;
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using System.Drawing;
+using System.Drawing.Text;
+using System.Windows.Forms;
+
+namespace Design
+{
+    /// <summary>
+    /// Large Digimono label. Text is drawn here with a fixed font rather than by the base label.
+    /// </summary>
+    public class PTLabelDigimonoL : Label
+    {
+        public PTLabelDigimonoL()
+        {
+            ForeColor = PTColor.LabelNormalFore;
+            BackColor = PTColor.LabelNormalBack;
+            Font = PTFont.fontDigimonoL;
+        }
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            e.Graphics.TextRenderingHint = TextRenderingHint.AntiAlias;
+            // The font is fixed here, so Font changes do not alter the drawn text. TextAlign is
+            // ignored in favour of vertical centring.
+            TextRenderer.DrawText(e.Graphics, Text, PTFont.fontDigimonoL, ClientRectangle, ForeColor, TextFormatFlags.VerticalCenter);
+        }
+
+    }
+}

@@ -1,0 +1,27 @@
+using System;
+using System.Drawing;
+using System.Drawing.Text;
+using System.Windows.Forms;
+
+namespace Design
+{
+    /// <summary>
+    /// Themed label in the extra-large Ubuntu font. It keeps any Font a caller assigns.
+    /// </summary>
+    public class PTLabelXL : Label
+    {
+        public PTLabelXL()
+        {
+            ForeColor = PTColor.LabelNormalFore;
+            BackColor = PTColor.LabelNormalBack;
+            Font = PTFont.fontUbuntuXL;
+            Paint += new PaintEventHandler(myPaint);
+        }
+
+        void myPaint(Object sender, PaintEventArgs e)
+        {
+            // Only the rendering hint is set. The font and colours come from the properties.
+            e.Graphics.TextRenderingHint = TextRenderingHint.AntiAlias;
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using System.Windows.Forms;
+using System.Drawing;
+
+namespace MIROVIA
+{
+  public class HTElectroL : Label
+  {
+    public HTElectroL()
+    {
+      ForeColor = HTColor.HTGrayText;
+      BackColor = Color.Transparent;
+      Font = Fonts.fontElectro_L;
+    }
+    /// <summary>
+    /// Draws with the shared font rather than Font, left-aligned and vertically centred. Base
+    /// painting is skipped.
+    /// </summary>
+    protected override void OnPaint(PaintEventArgs e)
+    {
+      e.Graphics.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
+      TextRenderer.DrawText(e.Graphics, Text, Fonts.fontElectro_L, this.ClientRectangle, ForeColor, TextFormatFlags.VerticalCenter);
+    }
+  }
+}

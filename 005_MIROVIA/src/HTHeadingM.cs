@@ -1,0 +1,24 @@
+using System.Windows.Forms;
+using System.Drawing;
+
+namespace MIROVIA
+{
+  public class HTHeadingM : Label
+  {
+    public HTHeadingM()
+    {
+      ForeColor = HTColor.HTYellow;
+      BackColor = Color.Transparent;
+      Font = Fonts.fontHeading_M;
+    }
+    /// <summary>
+    /// Draws with the shared font rather than Font, left-aligned and vertically centred. Base
+    /// painting is skipped.
+    /// </summary>
+    protected override void OnPaint(PaintEventArgs e)
+    {
+      e.Graphics.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
+      TextRenderer.DrawText(e.Graphics, Text, Fonts.fontHeading_M, this.ClientRectangle, ForeColor, TextFormatFlags.VerticalCenter);
+    }
+  }
+}
