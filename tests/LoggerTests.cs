@@ -1,0 +1,27 @@
+using System.IO;
+using GenericLogger;
+using Xunit;
+
+namespace Tests
+{
+    public class LoggerTests
+    {
+        [Fact]
+        public void MessageReachesFileAtItsLevelAndLowerLevelsWriteNothing()
+        {
+            string sDir = Path.Combine(Path.GetTempPath(), "loggertest" + Path.GetRandomFileName());
+            Directory.CreateDirectory(sDir);
+            Logger.setLogPath(sDir);
+            Logger.setLogLevel((uint)Logger.LOGLEVEL.WARN);
+
+            Logger.error("decoding fault");
+            Logger.info("not written");
+
+            Logger.setLogPath(Path.GetTempPath());
+            string sLog = File.ReadAllText(Path.Combine(sDir, "debugging.log"));
+            Assert.Contains(";;ERROR;decoding fault", sLog);
+            Assert.DoesNotContain("not written", sLog);
+            Logger.setLogLevel((uint)Logger.LOGLEVEL.DEBUG);
+        }
+    }
+}
