@@ -10,11 +10,22 @@ namespace USBBase
     {
         private bool connected;
         private bool authenticated;
+        private int unusedKeys;
 
-        public ConnectEventArgs(bool pconnected, bool pauthenticated)
+        public ConnectEventArgs(bool pconnected, bool pauthenticated, int punusedKeys)
         {
             this.connected = pconnected;
             this.authenticated = pauthenticated;
+            this.unusedKeys = punusedKeys;
+        }
+
+        /// <summary>
+        /// Dump keys the device can still use: 10 for a device that needs none, else the number
+        /// of unused stored keys.
+        /// </summary>
+        public int UnusedKeys
+        {
+            get { return this.unusedKeys; }
         }
 
         public bool Connected

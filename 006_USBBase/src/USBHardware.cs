@@ -11,6 +11,7 @@ using Helper.USB;
 using Helper.Registry;
 using NC;
 using System.Collections;
+using USBBase.Interfaces;
 
 namespace USBBase
 {
