@@ -71,6 +71,20 @@ namespace MIROVIA
     static PrivateFontCollection myFontCollection = new PrivateFontCollection();
 
     /// <summary>
+    /// Mono's libgdiplus measures no text in a private font family (heights throw or come out
+    /// huge) and drops its fonts once the collection is garbage collected, so under Mono the
+    /// installed family of the same name is taken when there is one.
+    /// </summary>
+    static FontFamily usableFamily(PrivateFontCollection pfc)
+    {
+      if (Type.GetType("Mono.Runtime") != null)
+      {
+        try { return new FontFamily(pfc.Families[0].Name); } catch (ArgumentException) { }
+      }
+      return pfc.Families[0];
+    }
+
+    /// <summary>
     /// Rebuilds every family and every size on each call, replacing the shared Font objects. HTForm
     /// calls this from OnLoad, so it runs again on every form load. A control constructed before
     /// the first call reads null from these fields.
@@ -107,7 +121,7 @@ namespace MIROVIA
       Marshal.FreeCoTaskMem(unsafePtr);
 
       // Throws IndexOutOfRangeException if the resource yields no font family.
-      iconFontFamily = pfc.Families[0];
+      iconFontFamily = usableFamily(pfc);
       fontIcon_S = new Font(iconFontFamily, 11, FontStyle.Regular, GraphicsUnit.Point);
       fontIcon_M = new Font(iconFontFamily, 16, FontStyle.Regular, GraphicsUnit.Point);
       fontIcon_L = new Font(iconFontFamily, 24, FontStyle.Regular, GraphicsUnit.Point);
@@ -131,7 +145,7 @@ namespace MIROVIA
       pfc.AddMemoryFont(unsafePtr, dataLength);
       Marshal.FreeCoTaskMem(unsafePtr);
 
-      labelFontFamily = pfc.Families[0];
+      labelFontFamily = usableFamily(pfc);
       fontLabel_S = new Font(labelFontFamily, 8, FontStyle.Regular, GraphicsUnit.Point);
       fontLabel_M = new Font(labelFontFamily, 11, FontStyle.Regular, GraphicsUnit.Point);
       fontLabel_L = new Font(labelFontFamily, 15, FontStyle.Regular, GraphicsUnit.Point);
@@ -154,7 +168,7 @@ namespace MIROVIA
 
       // These differ from the fontLabel set only by FontStyle.Bold applied to the family loaded
       // here.
-      boldlabelFontFamily = pfc.Families[0];
+      boldlabelFontFamily = usableFamily(pfc);
       fontLabelBold_S = new Font(boldlabelFontFamily, 8, FontStyle.Bold, GraphicsUnit.Point);
       fontLabelBold_M = new Font(boldlabelFontFamily, 11, FontStyle.Bold, GraphicsUnit.Point);
       fontLabelBold_L = new Font(boldlabelFontFamily, 15, FontStyle.Bold, GraphicsUnit.Point);
@@ -175,7 +189,7 @@ namespace MIROVIA
       pfc.AddMemoryFont(unsafePtr, dataLength);
       Marshal.FreeCoTaskMem(unsafePtr);
 
-      digitFontFamily = pfc.Families[0];
+      digitFontFamily = usableFamily(pfc);
       // The digit set is always italic, from 8 pt up to 52 pt.
       fontDigit_S = new Font(digitFontFamily, 8, FontStyle.Italic, GraphicsUnit.Point);
       fontDigit_M = new Font(digitFontFamily, 11, FontStyle.Italic, GraphicsUnit.Point);
@@ -200,7 +214,7 @@ namespace MIROVIA
       pfc.AddMemoryFont(unsafePtr, dataLength);
       Marshal.FreeCoTaskMem(unsafePtr);
 
-      electroFontFamily = pfc.Families[0];
+      electroFontFamily = usableFamily(pfc);
       fontElectro_S = new Font(electroFontFamily, 8, FontStyle.Regular, GraphicsUnit.Point);
       fontElectro_M = new Font(electroFontFamily, 11, FontStyle.Regular, GraphicsUnit.Point);
       fontElectro_L = new Font(electroFontFamily, 15, FontStyle.Regular, GraphicsUnit.Point);
@@ -221,7 +235,7 @@ namespace MIROVIA
       pfc.AddMemoryFont(unsafePtr, dataLength);
       Marshal.FreeCoTaskMem(unsafePtr);
 
-      headingFontFamily = pfc.Families[0];
+      headingFontFamily = usableFamily(pfc);
       fontHeading_S = new Font(headingFontFamily, 8, FontStyle.Regular, GraphicsUnit.Point);
       fontHeading_M = new Font(headingFontFamily, 11, FontStyle.Regular, GraphicsUnit.Point);
       fontHeading_L = new Font(headingFontFamily, 15, FontStyle.Regular, GraphicsUnit.Point);
