@@ -5,13 +5,10 @@ using Spire.Pdf;
 using Spire.Pdf.Graphics;
 using System.Reflection;
 using System.Text.RegularExpressions;
-using Spire.Pdf.Annotations;
-using Spire.Pdf.Fields;
-using Spire.Pdf.Actions;
 using System.Windows.Forms;
-using Spire.Pdf.Widget;
 using System.Xml.Serialization;
 using System.Runtime.CompilerServices;
+using CurrentTester2;
 
 namespace CurrentTester
 {

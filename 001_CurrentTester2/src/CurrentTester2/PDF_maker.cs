@@ -2,7 +2,6 @@ using Spire.Pdf;
 using Spire.Pdf.Graphics;
 using System.Drawing;
 using System.IO;
-using Spire.License;
 using System.Windows.Forms;
 
 using System.Reflection;
