@@ -64,6 +64,12 @@ namespace Tests
                 string sBatt = control(form, "lblBattValue_NOTRANS").Text;
                 Assert.Matches(@"^[89]\.\d mOhm", sBatt);
                 Assert.Contains("12.6", sBatt);
+
+                // A trace toggle draws the chart anew.
+                PictureBox chart = (PictureBox)control(form, "picChart_NOTRANS");
+                System.Drawing.Image imgBefore = chart.Image;
+                ((CheckBox)control(form, "chkFilter_NOTRANS")).Checked = true;
+                Assert.NotSame(imgBefore, chart.Image);
                 form.Close();
             }
         }
@@ -104,14 +110,26 @@ namespace Tests
         }
 
         [Fact]
-        public void FunctionMenuPicksTheModeThatDecodesOpenedFiles()
+        public void FunctionMenuPicksTheDumpModeOfTheMeasurement()
         {
-            using (frmMain form = showForm(null))
+            using (frmMain form = showForm(USBHardwareTests.SampleFolder))
             {
+                waitFor(() => control(form, "lblStatus_NOTRANS").Text.Contains("Mototest 1200"), 10000);
                 menuItem(form, "generatorToolStripMenuItem").PerformClick();
                 Assert.True(menuItem(form, "generatorToolStripMenuItem").Checked);
                 Assert.False(menuItem(form, "currentToolStripMenuItem").Checked);
                 Assert.Equal("Alternator", control(form, "lblModeValue_NOTRANS").Text);
+
+                ((Button)control(form, "btnDump")).PerformClick();
+                waitFor(() => false, 1000);
+                ((Button)control(form, "btnHalt")).PerformClick();
+                // The device sent its G recording: no battery result for it.
+                Assert.Equal("-", control(form, "lblBattValue_NOTRANS").Text);
+                string sPath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".ctm");
+                Assert.True(form.saveMeasurement(sPath));
+                List<byte[]> packets = new List<byte[]>();
+                Assert.Equal("GENERATOR", MeasurementFile.load(sPath, packets).measurement.Type);
+                Assert.Equal(File.ReadAllLines(Path.Combine(USBHardwareTests.SampleFolder, "G.txt"))[1], BitConverter.ToString(packets[0]).Replace("-", "").ToLower());
                 form.Close();
             }
         }

@@ -1,8 +1,8 @@
 #!/usr/bin/env python3
 # Stand-in for the error report server that ExceptionReport posts to (errors.example:8080). Each
 # report POSTed to /posterror is stored as one file in the folder given as the first argument
-# (default: reports/ beside this file) and answered with 200. Listens on 127.0.0.1:8080; Mono
-# reaches it for errors.example through http_proxy=http://127.0.0.1:8080 (see README).
+# (default: reports/ beside this file) and answered with 200. Listens on 127.0.0.1, port 8080 or the
+# second argument; Mono reaches it for errors.example through http_proxy=http://127.0.0.1:8080.
 import http.server, os, sys, time
 
 FOLDER = sys.argv[1] if len(sys.argv) > 1 else os.path.join(os.path.dirname(os.path.abspath(__file__)), "reports")
@@ -25,4 +25,5 @@ class Handler(http.server.BaseHTTPRequestHandler):
         self.wfile.write(b"OK")
 
 
-http.server.ThreadingHTTPServer(("127.0.0.1", 8080), Handler).serve_forever()
+PORT = int(sys.argv[2]) if len(sys.argv) > 2 else 8080
+http.server.ThreadingHTTPServer(("127.0.0.1", PORT), Handler).serve_forever()
