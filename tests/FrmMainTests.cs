@@ -77,6 +77,8 @@ namespace Tests
         [Fact]
         public void UnpluggedDeviceShowsTheUnpluggedText()
         {
+            Asm asm = new Asm();
+            new RegistryHandler(asm.AssemblyCompany, asm.AssemblyProduct).setRegString(Constant.Reg_DefLang, "English");
             using (frmMain form = showForm(null))
             {
                 waitFor(() => false, 300);
@@ -96,6 +98,7 @@ namespace Tests
                 Assert.Equal("Név", control(form, "lblName").Text);
                 Assert.Equal("Fájl", menuItem(form, "fileToolStripMenuItem").Text);
                 Assert.Equal("Nincs csatlakoztatva az eszköz", control(form, "lblStatus_NOTRANS").Text);
+                Assert.Equal("a", form.buttonClose.Text);
                 form.Close();
             }
             Asm asm = new Asm();

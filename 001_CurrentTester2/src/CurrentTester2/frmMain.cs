@@ -37,6 +37,9 @@ namespace CurrentTester2
             // The themed controls read the PTFont fields in their constructors.
             PTFont.setFonts();
             InitializeComponent();
+            // The frame's buttons show icon glyphs: the translation leaves them alone.
+            this.buttonClose.Name = "buttonClose_NOTRANS";
+            this.buttonMinimize.Name = "buttonMinimize_NOTRANS";
 
             this.menuStrip_NOTRANS.Renderer = new PTMenuRenderer();
             this.menuStrip_NOTRANS.ForeColor = PTColor.LabelNormalFore;
