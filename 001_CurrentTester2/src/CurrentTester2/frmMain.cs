@@ -9,7 +9,6 @@ using Helper;
 using Helper.Registry;
 using NC;
 using USBBase;
-using USBBase.Interfaces;
 
 namespace CurrentTester2
 {
