@@ -46,6 +46,33 @@ namespace Tests
         }
 
         [Fact]
+        public void KeyedProductIsNotValidatedAndItsDumpGetsNoData()
+        {
+            string sFolder = Path.Combine(Path.GetTempPath(), "keyed" + Path.GetRandomFileName());
+            Directory.CreateDirectory(sFolder);
+            foreach (string sFile in Directory.GetFiles(SampleFolder))
+                File.Copy(sFile, Path.Combine(sFolder, Path.GetFileName(sFile)));
+            File.WriteAllText(Path.Combine(sFolder, "device.txt"), File.ReadAllText(Path.Combine(SampleFolder, "device.txt")).Replace("Mototest 1200", "Mototest II 1200"));
+            Environment.SetEnvironmentVariable("USBHID_DEVICE", sFolder);
+
+            USBHardware usb = new USBHardware(new NetCom());
+            List<ConnectEventArgs> lEvents = new List<ConnectEventArgs>();
+            int iPackets = 0;
+            usb.RaiseConnectEvent += (s, e) => { lock (lEvents) lEvents.Add(e); };
+            usb.RaiseMsgEvent += (s, e) => Interlocked.Increment(ref iPackets);
+            usb.Start();
+            for (int i = 0; i < 100 && lEvents.Count < 2; i++)
+                Thread.Sleep(50);
+            Assert.True(lEvents[0].Connected);
+            Assert.False(lEvents[1].Authenticated);
+
+            usb.Dump((byte)'D');
+            Thread.Sleep(1000);
+            Assert.Equal(0, iPackets);
+            usb.Stop();
+        }
+
+        [Fact]
         public void UnpluggedDeviceGivesNoConnectEventAndRefusesSend()
         {
             Environment.SetEnvironmentVariable("USBHID_DEVICE", null);

@@ -33,7 +33,7 @@ namespace CurrentTester2
             Rectangle boxRect = new Rectangle(boxPoint, new Size(boxSize, boxSize));
             pevent.Graphics.FillRectangle(Brushes.Beige, boxRect);
             if (this.Checked)
-                pevent.Graphics.DrawRectangle(Pens.DarkSlateBlue, boxRect);
+                pevent.Graphics.FillRectangle(Brushes.DarkSlateBlue, boxRect);
             else
                 pevent.Graphics.DrawRectangle(Pens.DarkSlateBlue, boxRect);
             // set up for "focus" selection
