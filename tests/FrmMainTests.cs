@@ -70,6 +70,11 @@ namespace Tests
                 System.Drawing.Image imgBefore = chart.Image;
                 ((CheckBox)control(form, "chkFilter_NOTRANS")).Checked = true;
                 Assert.NotSame(imgBefore, chart.Image);
+
+                // The Function menu picks the next measurement's mode: the shown one stays D.
+                menuItem(form, "generatorToolStripMenuItem").PerformClick();
+                ((CheckBox)control(form, "chkFilter_NOTRANS")).Checked = false;
+                Assert.Equal(sBatt, control(form, "lblBattValue_NOTRANS").Text);
                 form.Close();
             }
         }
@@ -82,6 +87,10 @@ namespace Tests
             using (frmMain form = showForm(null))
             {
                 waitFor(() => false, 300);
+                Assert.Equal("Device is unplugged", control(form, "lblStatus_NOTRANS").Text);
+                // With no device Start measures nothing, so Stop has nothing to halt.
+                ((Button)control(form, "btnDump")).PerformClick();
+                ((Button)control(form, "btnHalt")).PerformClick();
                 Assert.Equal("Device is unplugged", control(form, "lblStatus_NOTRANS").Text);
                 form.Close();
             }
@@ -170,11 +179,13 @@ namespace Tests
 
                 string sPath2 = sPath + "2";
                 control(form, "txtKm_NOTRANS").Text = "46000";
+                menuItem(form, "generatorToolStripMenuItem").PerformClick();
                 Assert.True(form.saveMeasurement(sPath2));
                 List<byte[]> l1 = new List<byte[]>(), l2 = new List<byte[]>();
                 MeasurementFile.load(sPath, l1);
                 MeasurementDataSaveHeader h2 = MeasurementFile.load(sPath2, l2);
                 Assert.Equal("46000", h2.vehicle.km);
+                Assert.Equal("BATTERY", h2.measurement.Type);
                 Assert.Equal("Kovacs Bela", h2.vehicle.partnerName);
                 Assert.Equal(new DateTime(2026, 12, 1, 10, 30, 0), h2.measurement.DateTime);
                 Assert.Equal(l1.Select(b => BitConverter.ToString(b)), l2.Select(b => BitConverter.ToString(b)));

@@ -23,6 +23,8 @@ namespace CurrentTester2
         private ChartProperties chartProps = new ChartProperties();
 
         private MeasureMode measureMode = MeasureMode.CURRENT;
+        // The mode the shown measurement was measured (or saved) in.
+        private MeasureMode measuredMode = MeasureMode.CURRENT;
         // Raw 64-byte packets of the last measurement, kept for saving.
         private List<byte[]> lbaRawPackets = new List<byte[]>();
         private volatile bool bMeasuring = false;
@@ -150,20 +152,20 @@ namespace CurrentTester2
 
         private void btnDump_Click(object sender, EventArgs e)
         {
+            if (!this.bConnected)
+                return;
             lock (this.lbaRawPackets)
             {
                 this.lbaRawPackets.Clear();
             }
             this.mm.Reset();
-            this.mm.measureType = measureType(this.measureMode);
+            this.measuredMode = this.measureMode;
+            this.mm.measureType = measureType(this.measuredMode);
             this.dtMeasureTime = DateTime.Now;
             this.hdrMeasurement = new MeasurementDataSaveHeader();
-            if (this.bConnected)
-            {
-                this.hdrMeasurement.device.Name = this.usb.getProduct();
-                this.hdrMeasurement.device.Serial = this.usb.getSN();
-                this.hdrMeasurement.device.Firmware = this.usb.getVersion();
-            }
+            this.hdrMeasurement.device.Name = this.usb.getProduct();
+            this.hdrMeasurement.device.Serial = this.usb.getSN();
+            this.hdrMeasurement.device.Firmware = this.usb.getVersion();
             this.bMeasuring = true;
             this.usb.Dump((byte)this.mm.measureType.ToString()[0]);
         }
@@ -186,7 +188,7 @@ namespace CurrentTester2
         private void showMeasurement()
         {
             this.mm.Reset();
-            this.mm.measureType = measureType(this.measureMode);
+            this.mm.measureType = measureType(this.measuredMode);
             lock (this.lbaRawPackets)
             {
                 foreach (byte[] baMsg in this.lbaRawPackets)
@@ -356,7 +358,7 @@ namespace CurrentTester2
         {
             this.hdrMeasurement.vehicle = vehicleData();
             this.hdrMeasurement.company = MeasurementFile.companyFromRegistry();
-            this.hdrMeasurement.measurement.Type = this.measureMode.ToString();
+            this.hdrMeasurement.measurement.Type = this.measuredMode.ToString();
             this.hdrMeasurement.measurement.DateTime = this.dtMeasureTime;
             this.hdrMeasurement.measurement.Comment = this.txtComment_NOTRANS.Text;
             this.hdrMeasurement.app.Name = Application.ProductName;
@@ -389,7 +391,8 @@ namespace CurrentTester2
             this.txtKm_NOTRANS.Text = hdr.vehicle.km;
             this.txtComment_NOTRANS.Text = hdr.measurement.Comment;
             this.dtMeasureTime = hdr.measurement.DateTime;
-            setMeasureMode((MeasureMode)Enum.Parse(typeof(MeasureMode), hdr.measurement.Type));
+            this.measuredMode = (MeasureMode)Enum.Parse(typeof(MeasureMode), hdr.measurement.Type);
+            setMeasureMode(this.measuredMode);
             lock (this.lbaRawPackets)
             {
                 this.lbaRawPackets.Clear();
