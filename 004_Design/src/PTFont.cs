@@ -39,24 +39,27 @@ namespace Design
                 return;
 
             pfcUbuntu = load(Properties.Resources.ubuntu);
-            fontUbuntu = new Font(family(pfcUbuntu), 10, FontStyle.Regular, GraphicsUnit.Point);
-            fontUbuntuM = new Font(family(pfcUbuntu), 12, FontStyle.Regular, GraphicsUnit.Point);
-            fontUbuntuXL = new Font(family(pfcUbuntu), 18, FontStyle.Regular, GraphicsUnit.Point);
+            FontFamily ffUbuntu = family(pfcUbuntu);
+            fontUbuntu = new Font(ffUbuntu, 10, FontStyle.Regular, GraphicsUnit.Point);
+            fontUbuntuM = new Font(ffUbuntu, 12, FontStyle.Regular, GraphicsUnit.Point);
+            fontUbuntuXL = new Font(ffUbuntu, 18, FontStyle.Regular, GraphicsUnit.Point);
 
             pfcFlaticon = load(Properties.Resources.flaticon);
-            fontFlaticonS = new Font(family(pfcFlaticon), 11, FontStyle.Regular, GraphicsUnit.Point);
-            fontFlaticonM = new Font(family(pfcFlaticon), 16, FontStyle.Regular, GraphicsUnit.Point);
-            fontFlaticonL = new Font(family(pfcFlaticon), 24, FontStyle.Regular, GraphicsUnit.Point);
-            fontFlaticonXL = new Font(family(pfcFlaticon), 32, FontStyle.Regular, GraphicsUnit.Point);
-            fontFlaticonXXL = new Font(family(pfcFlaticon), 40, FontStyle.Regular, GraphicsUnit.Point);
-            fontFlaticonXXXL = new Font(family(pfcFlaticon), 60, FontStyle.Regular, GraphicsUnit.Point);
+            FontFamily ffFlaticon = family(pfcFlaticon);
+            fontFlaticonS = new Font(ffFlaticon, 11, FontStyle.Regular, GraphicsUnit.Point);
+            fontFlaticonM = new Font(ffFlaticon, 16, FontStyle.Regular, GraphicsUnit.Point);
+            fontFlaticonL = new Font(ffFlaticon, 24, FontStyle.Regular, GraphicsUnit.Point);
+            fontFlaticonXL = new Font(ffFlaticon, 32, FontStyle.Regular, GraphicsUnit.Point);
+            fontFlaticonXXL = new Font(ffFlaticon, 40, FontStyle.Regular, GraphicsUnit.Point);
+            fontFlaticonXXXL = new Font(ffFlaticon, 60, FontStyle.Regular, GraphicsUnit.Point);
 
             pfcDigimono = load(Properties.Resources.digimono);
-            fontDigimono = new Font(family(pfcDigimono), 10, FontStyle.Regular, GraphicsUnit.Point);
-            fontDigimonoM = new Font(family(pfcDigimono), 14, FontStyle.Regular, GraphicsUnit.Point);
-            fontDigimonoL = new Font(family(pfcDigimono), 20, FontStyle.Regular, GraphicsUnit.Point);
-            fontDigimonoXXL = new Font(family(pfcDigimono), 32, FontStyle.Regular, GraphicsUnit.Point);
-            fontDigimonoXXXL = new Font(family(pfcDigimono), 48, FontStyle.Regular, GraphicsUnit.Point);
+            FontFamily ffDigimono = family(pfcDigimono);
+            fontDigimono = new Font(ffDigimono, 10, FontStyle.Regular, GraphicsUnit.Point);
+            fontDigimonoM = new Font(ffDigimono, 14, FontStyle.Regular, GraphicsUnit.Point);
+            fontDigimonoL = new Font(ffDigimono, 20, FontStyle.Regular, GraphicsUnit.Point);
+            fontDigimonoXXL = new Font(ffDigimono, 32, FontStyle.Regular, GraphicsUnit.Point);
+            fontDigimonoXXXL = new Font(ffDigimono, 48, FontStyle.Regular, GraphicsUnit.Point);
         }
 
         /// <summary>
