@@ -209,7 +209,7 @@ namespace Tests
                     ((Button)box.Controls["btnSave"]).PerformClick();
                 }
                 string sPdf = sPath + ".pdf";
-                form.makeReport().savePDF(sPdf);
+                Assert.True(form.makeReport().savePDF(sPdf));
                 Process p = Process.Start(new ProcessStartInfo("pdftotext", sPdf + " -") { UseShellExecute = false, RedirectStandardOutput = true });
                 string sText = p.StandardOutput.ReadToEnd();
                 p.WaitForExit();

@@ -116,7 +116,7 @@ namespace Tests
         }
 
         [Fact]
-        public void ButterworthKeepsASteadySignalAndDampsNoise()
+        public void FiltersKeepASteadySignalAndSmoothNoiseAndSteps()
         {
             double[] daSteady = new double[200];
             double[] daNoise = new double[200];
@@ -129,6 +129,28 @@ namespace Tests
             Assert.All(daOut, d => Assert.Equal(5.0, d, 6));
             daOut = CurrentTester2.Filter.Butterworth(daNoise, 0.0002, 1250);
             Assert.True(Math.Abs(daOut[100]) < 0.05);
+
+            // The RC low-pass follows its own output, so a step rises over several samples.
+            daOut = CurrentTester.Filter.LowPass(new double[] { 0, 1, 1, 1 }, 50);
+            Assert.Equal(0.421, daOut[2], 3);
+        }
+
+        [Fact]
+        public void FilteredListLeavesTheNativeListRaw()
+        {
+            List<byte[]> packets = new List<byte[]> { DPacket(0, 0, 0, 12600, 5), DPacket(14, 0, 0, 9600, 3000) };
+            MessageManager mm = manager(MessageManager.MeasureType.D, packets);
+            double dFiltered = mm.getButterworthList()[14].current;
+            Assert.NotEqual(300.0, dFiltered);
+            Assert.Equal(dFiltered, mm.getButterworthList()[14].current);
+            Assert.Equal(300.0, mm.getNativeList()[14].current, 6);
+
+            CurrentTester.MessageManager mmOld = new CurrentTester.MessageManager();
+            mmOld.measureType = CurrentTester.MessageManager.MeasureType.D;
+            packets.ForEach(mmOld.AddMsg);
+            dFiltered = mmOld.getButterworthList()[14].current;
+            Assert.Equal(dFiltered, mmOld.getButterworthList()[14].current);
+            Assert.Equal(3000, mmOld.getNativeList()[14].current);
         }
     }
 }

@@ -18,7 +18,7 @@ namespace CurrentTester
             valuesOut[0] = values[0];
             for (int i = 1; i < values.Length; ++i)
             {
-                valuesOut[i] = alpha * values[i] + (1 - alpha) * values[i - 1];
+                valuesOut[i] = alpha * values[i] + (1 - alpha) * valuesOut[i - 1];
             }
             return valuesOut;
         }

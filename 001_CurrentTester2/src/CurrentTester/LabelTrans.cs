@@ -198,6 +198,7 @@ namespace CurrentTester
             if (iIndex > -1)
             {
                 lTrans.RemoveAt(iIndex);
+                blnReturn = true;
             }
             return blnReturn;
         }

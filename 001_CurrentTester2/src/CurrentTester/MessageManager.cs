@@ -76,22 +76,21 @@ namespace CurrentTester
         }
 
         /// <summary>
-        /// Overwrites current in lMs itself. No unfiltered copy is kept, and each call filters the
-        /// stored values again.
+        /// Overwrites current in the given list, so lMs is given as a copy and stays raw.
         /// </summary>
         private void ButterWorthize(List<MeasureStruct> pLms)
         {
             List<double> currents = new List<double>();
-            foreach (MeasureStruct ms in lMs)
+            foreach (MeasureStruct ms in pLms)
             {
                 currents.Add(ms.current);
             }
             double[] results = Filter.Butterworth(currents.ToArray(), 0.0001d, 700d);
-            for (int i = 0; i < lMs.Count; i++)
+            for (int i = 0; i < pLms.Count; i++)
             {
-                MeasureStruct newms = lMs[i];
+                MeasureStruct newms = pLms[i];
                 newms.current = results[i];
-                lMs[i] = newms;
+                pLms[i] = newms;
             }
         }
 
@@ -103,8 +102,9 @@ namespace CurrentTester
             {
                 return new List<MeasureStruct>();
             }
-            ButterWorthize(lMs);
-            return lMs;
+            List<MeasureStruct> lFiltered = new List<MeasureStruct>(lMs);
+            ButterWorthize(lFiltered);
+            return lFiltered;
         }
 
         private void Process()
@@ -115,9 +115,12 @@ namespace CurrentTester
                 double dI = 0;
                 int cnt = 0;
 
-                // Decoding holds the lock so AddMsg cannot change lbaMsgs during the foreach.
+                // Decoding holds the lock so AddMsg cannot change lbaMsgs during the foreach. A
+                // caller that waited for it finds the list already decoded.
                 lock (mutex)
                 {
+                    if (processed)
+                        return;
                     switch (mst)
                     {
                         case MeasureType.D:
@@ -241,9 +244,9 @@ namespace CurrentTester
                         default:
                             break;
                     }
+                    this.iMeasureCnt = lMs.Count;
+                    processed = true;
                 }
-                this.iMeasureCnt = lMs.Count;
-                processed = true;
             }
         }
 

@@ -321,6 +321,7 @@ namespace CurrentTester
             if (doc != null && doc.Pages.Count > 0)
             {
                 doc.SaveToFile(sPath);
+                return true;
             }
 
             return false;
@@ -339,41 +340,47 @@ namespace CurrentTester
         {
             bool bPrinted = false;
             string sTmpFullPath = GlobalVars.sAppDataFolder + "tmp.pdf";
-            if (doc != null && doc.Pages.Count > 0)
+            if (d != null && d.Pages.Count > 0)
             {
                 if(!Directory.Exists(GlobalVars.sAppDataFolder))
                 {
                     Directory.CreateDirectory(GlobalVars.sAppDataFolder);
                 }
-                doc.SaveToFile(sTmpFullPath);
+                d.SaveToFile(sTmpFullPath);
             }
 
             PdfDocument t = new PdfDocument();
-            // When doc has no pages, no file is written here, so this load depends on a temporary
-            // file already being on disk.
-            t.LoadFromFile(sTmpFullPath);
-            
-
-            System.Drawing.Printing.PrintDocument p1 = t.PrintDocument;
-           
-            PrintDialog prntDialog = new PrintDialog();
-            prntDialog.UseEXDialog = true;
-            prntDialog.AllowPrintToFile = true;
-            prntDialog.Document = p1;
-
-            if (prntDialog.ShowDialog() == DialogResult.OK)
+            try
             {
-                // The printer the user picked is copied back onto the document so it prints there.
-                t.PrinterName = p1.PrinterSettings.PrinterName;
-                p1.Print();
+                // When d has no pages, no file is written here, so this load depends on a temporary
+                // file already being on disk.
+                t.LoadFromFile(sTmpFullPath);
 
-                bPrinted = true;
+                System.Drawing.Printing.PrintDocument p1 = t.PrintDocument;
+
+                using (PrintDialog prntDialog = new PrintDialog())
+                {
+                    prntDialog.UseEXDialog = true;
+                    prntDialog.AllowPrintToFile = true;
+                    prntDialog.Document = p1;
+
+                    if (prntDialog.ShowDialog() == DialogResult.OK)
+                    {
+                        // The printer the user picked is copied back onto the document so it prints there.
+                        t.PrinterName = p1.PrinterSettings.PrinterName;
+                        p1.Print();
+
+                        bPrinted = true;
+                    }
+                }
             }
-
-            t.Close();
-            if (System.IO.File.Exists(sTmpFullPath))
+            finally
             {
-                System.IO.File.Delete(sTmpFullPath);
+                t.Close();
+                if (System.IO.File.Exists(sTmpFullPath))
+                {
+                    System.IO.File.Delete(sTmpFullPath);
+                }
             }
 
             return bPrinted;

@@ -262,6 +262,7 @@ namespace CurrentTester2
             if (idx >-1) 
             {
                 lTrans.RemoveAt(idx);
+                bFound = true;
             }
             
             return bFound;

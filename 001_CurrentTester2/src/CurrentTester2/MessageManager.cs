@@ -44,10 +44,11 @@ namespace CurrentTester2
         }
 
         /// <summary>
-        /// Decoded samples; the Butterworth pass overwrites their currents in place, so the native
-        /// list is no longer raw once filtered.
+        /// Decoded samples; the Butterworth pass filters a copy of them, so the native list stays
+        /// raw.
         /// </summary>
         List<MeasureStruct> lMs = new List<MeasureStruct>();
+        List<MeasureStruct> lMsFiltered = new List<MeasureStruct>();
         private int iMeasureCnt = 0;
 
         /// <summary>
@@ -170,25 +171,25 @@ namespace CurrentTester2
         }
 
         /// <summary>
-        /// Filters the member list, not the parameter. Indices stay aligned because the filtered
-        /// array is written back element by element.
+        /// Filters the given list in place. Indices stay aligned because the filtered array is
+        /// written back element by element.
         /// </summary>
         private void ButterWorthize(List<MeasureStruct> pLms)
         {
             List<double> dl = new List<double>();
 
-            foreach (var cs in lMs)
+            foreach (var cs in pLms)
             {
                 dl.Add(cs.current);
             }
 
             double[] dFiltered = Filter.Butterworth(dl.ToArray(), 0.0002, 1250);
 
-            for (int i = 0; i < lMs.Count; ++i)
+            for (int i = 0; i < pLms.Count; ++i)
             {
-                MeasureStruct m = lMs[i];
+                MeasureStruct m = pLms[i];
                 m.current = dFiltered[i];
-                lMs[i] = m;
+                pLms[i] = m;
             }
             filtered = true;
         }
@@ -209,13 +210,13 @@ namespace CurrentTester2
                 return new List<MeasureStruct>();
             }
 
-            // The filter runs once; without this flag a second call would filter the already
-            // filtered currents.
+            // The filter runs once; later calls return the same filtered copy.
             if (!filtered)
             {
-                ButterWorthize(lMs);
+                lMsFiltered = new List<MeasureStruct>(lMs);
+                ButterWorthize(lMsFiltered);
             }
-            return lMs;
+            return lMsFiltered;
         }
 
 
@@ -470,11 +471,14 @@ namespace CurrentTester2
         private void Process()
         {
             // Decoding happens under the lock that AddMsg and Reset use, so the packet list is not
-            // changed while it is being read.
+            // changed while it is being read. A caller that waited for it finds the list already
+            // decoded.
             if (!processed)
             {
                 lock (mutex)
                 {
+                    if (processed)
+                        return;
                     switch (mst)
                     {
                         case MeasureType.D:
@@ -487,9 +491,9 @@ namespace CurrentTester2
                             ProcessAlternatorDump();
                             break;
                     }
+                    iMeasureCnt = lMs.Count;
+                    processed = true;
                 }
-                iMeasureCnt = lMs.Count;
-                processed = true;
             }
         }
         

@@ -363,13 +363,14 @@ namespace CurrentTester2
 
 
         /// <summary>
-        /// This always returns false, even after saving.
+        /// Returns false when there is no page to save.
         /// </summary>
         public bool savePDF(string sPath = @"C:\Users\User\Documents\demo.pdf" /* Testing purpose */)
         {
             if (doc != null && doc.Pages.Count > 0)
             {
                 doc.SaveToFile(sPath);
+                return true;
             }
             return false;
         }
@@ -384,40 +385,50 @@ namespace CurrentTester2
             // The document is written to a temporary file and reloaded for printing; the file is
             // deleted afterwards whether or not printing took place.
             string fileName = GlobalVars.sAppDataFolder + "tmp.pdf";
-            if (doc != null && doc.Pages.Count > 0)
+            if (d != null && d.Pages.Count > 0)
             {
                 if (!Directory.Exists(GlobalVars.sAppDataFolder))
                 {
                    Directory.CreateDirectory(GlobalVars.sAppDataFolder);
                 }
-                doc.SaveToFile(fileName);
+                d.SaveToFile(fileName);
             }
 
             PdfDocument dd = new PdfDocument();
-            dd.LoadFromFile(fileName);
-
-            //Use the doc.PrintDocument to get the System.Drawing.Printing.PrintDocument object
-            System.Drawing.Printing.PrintDocument print = dd.PrintDocument;
-            PrintDialog PD = new PrintDialog();
-            PD.UseEXDialog = true;
-
-            PD.AllowPrintToFile = true;
-
-            if (PD.ShowDialog() == DialogResult.OK)
+            try
             {
-                //Set printer 
-                dd.PrinterName = print.PrinterSettings.PrinterName;
-                PD.Document = print;
-                //Calling the Print method to print the file
-                print.Print();
+                dd.LoadFromFile(fileName);
 
-                bResult = true;    // SUCCESS
+                //Use the doc.PrintDocument to get the System.Drawing.Printing.PrintDocument object
+                System.Drawing.Printing.PrintDocument print = dd.PrintDocument;
+                using (PrintDialog PD = new PrintDialog())
+                {
+                    PD.UseEXDialog = true;
+
+                    PD.AllowPrintToFile = true;
+                    // Attached before the dialog opens, so the printer and settings picked in it are
+                    // the document's.
+                    PD.Document = print;
+
+                    if (PD.ShowDialog() == DialogResult.OK)
+                    {
+                        //Set printer 
+                        dd.PrinterName = print.PrinterSettings.PrinterName;
+                        //Calling the Print method to print the file
+                        print.Print();
+
+                        bResult = true;    // SUCCESS
+                    }
+                }
             }
-            dd.Close();
-
-            if (File.Exists(fileName))
+            finally
             {
-                File.Delete(fileName);
+                dd.Close();
+
+                if (File.Exists(fileName))
+                {
+                    File.Delete(fileName);
+                }
             }
 
             return bResult;

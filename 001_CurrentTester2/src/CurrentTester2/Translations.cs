@@ -124,7 +124,7 @@ namespace CurrentTester2
             this.lTrans.setValue("English", "takeaphoto", "Take a photo first!");
             // Ends with a space because the saved item is appended after it.
             this.lTrans.setValue("English", "saved:", "Saved: ");
-            this.lTrans.setValue("English", "missingpartnerormotorbykedata", "Missing partner / motorbike data");
+            this.lTrans.setValue("English", "missingpartnerormotorbikedata", "Missing partner / motorbike data");
             this.lTrans.setValue("English", "mastersensorturnoffdisabled", "Master sensor turn off is disabled");
 
             #region Home
@@ -230,7 +230,7 @@ namespace CurrentTester2
             this.lTrans.setValue("Hungarian", "atm", "atm");
 
             this.lTrans.setValue("Hungarian", "hpa_long", "Hectopaszkál");
-            this.lTrans.setValue("Hungarian", "inhg_long", "Higany milliméter");
+            this.lTrans.setValue("Hungarian", "inhg_long", "Higanyhüvelyk");
             this.lTrans.setValue("Hungarian", "bar_long", "Bar");
             this.lTrans.setValue("Hungarian", "psi_long", "Font per négyzetinch");
             this.lTrans.setValue("Hungarian", "atm_long", "Atmoszféra [standard]");
