@@ -17,6 +17,10 @@ namespace Tests
             Logger.error("decoding fault");
             Logger.info("not written");
 
+            // A folder that is not there: the messages go on without the file.
+            Logger.setLogPath(Path.Combine(sDir, "missing"));
+            Logger.error("no file");
+
             Logger.setLogPath(Path.GetTempPath());
             string sLog = File.ReadAllText(Path.Combine(sDir, "debugging.log"));
             Assert.Contains(";;ERROR;decoding fault", sLog);

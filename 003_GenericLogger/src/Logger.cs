@@ -110,8 +110,9 @@ namespace GenericLogger
                 if (fileWrite != null)
                 {
                     // The old writer is closed first so the old file is released before the new
-                    // one opens.
+                    // one opens; if the new one can't be opened, the next message tries again.
                     fileWrite.Close();
+                    fileWrite = null;
                 }
                 fileWrite = new StreamWriter(Path.Combine(logFilePath, logFileName), true, Encoding.UTF8);
             }
