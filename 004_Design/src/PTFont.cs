@@ -28,7 +28,8 @@ namespace Design
         public static Font fontDigimonoXXL;
         public static Font fontDigimonoXXXL;
 
-        // The collections are kept, since their families are used by the fonts above.
+        // The collections are kept, since their families are used by the fonts above; each reads
+        // its font from its unmanaged buffer while it lives, so those buffers are never freed.
         static PrivateFontCollection pfcUbuntu;
         static PrivateFontCollection pfcFlaticon;
         static PrivateFontCollection pfcDigimono;
@@ -81,7 +82,6 @@ namespace Design
             IntPtr unsafePtr = Marshal.AllocCoTaskMem(baFont.Length);
             Marshal.Copy(baFont, 0, unsafePtr, baFont.Length);
             pfc.AddMemoryFont(unsafePtr, baFont.Length);
-            Marshal.FreeCoTaskMem(unsafePtr);
             return pfc;
         }
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Drawing;
 using System.Drawing.Text;
@@ -71,9 +72,14 @@ namespace MIROVIA
     static PrivateFontCollection myFontCollection = new PrivateFontCollection();
 
     /// <summary>
+    /// The loaded collections, kept for as long as their families and fonts are used. Each reads
+    /// its font from its unmanaged buffer while it lives, so those buffers are never freed.
+    /// </summary>
+    static List<PrivateFontCollection> lFontCollections = new List<PrivateFontCollection>();
+
+    /// <summary>
     /// Mono's libgdiplus measures no text in a private font family (heights throw or come out
-    /// huge) and drops its fonts once the collection is garbage collected, so under Mono the
-    /// installed family of the same name is taken when there is one.
+    /// huge), so under Mono the installed family of the same name is taken when there is one.
     /// </summary>
     static FontFamily usableFamily(PrivateFontCollection pfc)
     {
@@ -85,12 +91,14 @@ namespace MIROVIA
     }
 
     /// <summary>
-    /// Rebuilds every family and every size on each call, replacing the shared Font objects. HTForm
-    /// calls this from OnLoad, so it runs again on every form load. A control constructed before
-    /// the first call reads null from these fields.
+    /// Builds every family and every size on the first call; HTForm calls this from OnLoad, and
+    /// later loads keep the fonts already made. A control constructed before the first call reads
+    /// null from these fields.
     /// </summary>
     public static void SetFonts()
     {
+      if (lFontCollections.Count > 0)
+        return;
       f_icon();
       f_label();
       f_boldlabel();
@@ -101,7 +109,8 @@ namespace MIROVIA
 
     /// <summary>
     /// Each loader follows the same steps: copy the resource into unmanaged memory, register it
-    /// with GDI and with a new PrivateFontCollection, free the buffer, then take the first family.
+    /// with GDI and with a new PrivateFontCollection, keep the collection, then take the first
+    /// family.
     /// All sizes are in points.
     /// </summary>
     static void f_icon()
@@ -118,7 +127,7 @@ namespace MIROVIA
       // above.
       AddFontMemResourceEx(unsafePtr, (uint)fontBytes.Length, IntPtr.Zero, ref cFonts);
       pfc.AddMemoryFont(unsafePtr, dataLength);
-      Marshal.FreeCoTaskMem(unsafePtr);
+      lFontCollections.Add(pfc);
 
       // Throws IndexOutOfRangeException if the resource yields no font family.
       iconFontFamily = usableFamily(pfc);
@@ -143,7 +152,7 @@ namespace MIROVIA
       uint cFonts = 0;
       AddFontMemResourceEx(unsafePtr, (uint)fontBytes.Length, IntPtr.Zero, ref cFonts);
       pfc.AddMemoryFont(unsafePtr, dataLength);
-      Marshal.FreeCoTaskMem(unsafePtr);
+      lFontCollections.Add(pfc);
 
       labelFontFamily = usableFamily(pfc);
       fontLabel_S = new Font(labelFontFamily, 8, FontStyle.Regular, GraphicsUnit.Point);
@@ -164,7 +173,7 @@ namespace MIROVIA
       uint cFonts = 0;
       AddFontMemResourceEx(unsafePtr, (uint)fontBytes.Length, IntPtr.Zero, ref cFonts);
       pfc.AddMemoryFont(unsafePtr, dataLength);
-      Marshal.FreeCoTaskMem(unsafePtr);
+      lFontCollections.Add(pfc);
 
       // These differ from the fontLabel set only by FontStyle.Bold applied to the family loaded
       // here.
@@ -187,7 +196,7 @@ namespace MIROVIA
       uint cFonts = 0;
       AddFontMemResourceEx(unsafePtr, (uint)fontBytes.Length, IntPtr.Zero, ref cFonts);
       pfc.AddMemoryFont(unsafePtr, dataLength);
-      Marshal.FreeCoTaskMem(unsafePtr);
+      lFontCollections.Add(pfc);
 
       digitFontFamily = usableFamily(pfc);
       // The digit set is always italic, from 8 pt up to 52 pt.
@@ -212,7 +221,7 @@ namespace MIROVIA
       uint cFonts = 0;
       AddFontMemResourceEx(unsafePtr, (uint)fontBytes.Length, IntPtr.Zero, ref cFonts);
       pfc.AddMemoryFont(unsafePtr, dataLength);
-      Marshal.FreeCoTaskMem(unsafePtr);
+      lFontCollections.Add(pfc);
 
       electroFontFamily = usableFamily(pfc);
       fontElectro_S = new Font(electroFontFamily, 8, FontStyle.Regular, GraphicsUnit.Point);
@@ -233,7 +242,7 @@ namespace MIROVIA
       uint cFonts = 0;
       AddFontMemResourceEx(unsafePtr, (uint)fontBytes.Length, IntPtr.Zero, ref cFonts);
       pfc.AddMemoryFont(unsafePtr, dataLength);
-      Marshal.FreeCoTaskMem(unsafePtr);
+      lFontCollections.Add(pfc);
 
       headingFontFamily = usableFamily(pfc);
       fontHeading_S = new Font(headingFontFamily, 8, FontStyle.Regular, GraphicsUnit.Point);

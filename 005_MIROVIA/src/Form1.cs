@@ -11,7 +11,6 @@ namespace MIROVIA
     {
         public Form1() : base("MIROVIA")
         {
-            this.Text = "MIROVIA";
             this.ClientSize = new Size(640, 420);
         }
 

@@ -8,6 +8,7 @@ namespace MIROVIA
   {
     protected HTForm(string sFormCaption)
     {
+      Text = sFormCaption;
       Init();
     }
     protected HTForm()

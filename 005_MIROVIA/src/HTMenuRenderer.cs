@@ -51,6 +51,7 @@ namespace MIROVIA
                 new Point(imageRectangle.Left + imageRectangle.Width/3, imageRectangle.Bottom),
                 new Point(imageRectangle.Right, imageRectangle.Top)
             });
+            pn.Dispose();
         }
     }
     /// <summary>

@@ -48,6 +48,7 @@ namespace MIROVIA
                 pen.Alignment = PenAlignment.Inset;
                 e.Graphics.DrawPath(pen, GraphPath);
             }
+            GraphPath.Dispose();
 
         }
     }
