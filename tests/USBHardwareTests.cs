@@ -42,6 +42,16 @@ namespace Tests
             Assert.Equal(iExpected, lPackets.Count);
             Assert.Equal(0xFF, lPackets[0][0]);
             Assert.Equal(64, lPackets[0].Length);
+
+            // The first packet after a buffer request is its answer; what follows reaches the
+            // listeners again.
+            usb.BufferErease();
+            lPackets.Clear();
+            Assert.True(usb.Dump((byte)'D'));
+            for (int i = 0; i < 100 && lPackets.Count < iExpected - 1; i++)
+                Thread.Sleep(50);
+            Assert.True(usb.Halt());
+            Assert.Equal(iExpected - 1, lPackets.Count);
             usb.Stop();
         }
 

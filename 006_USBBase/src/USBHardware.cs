@@ -170,8 +170,8 @@ namespace USBBase
                 Device.Dispose();
 
                 Device.DataReceived -= DeviceDataReceived;
-                Device.OnConnected -= DeviceOnConnected1;
-                Device.OnDisConnected -= DeviceOnDisConnected1;
+                Device.OnConnected -= DeviceOnConnected;
+                Device.OnDisConnected -= DeviceOnDisConnected;
 
                 Device = null;
             }
@@ -418,6 +418,7 @@ namespace USBBase
             OnRaiseConnectEvent(new ConnectEventArgs(false, false, 0));
 
             waitForDeviceAnswer = false;
+            waitForDumpAnswer = false;
             dBufferStatus = "";
         }
 
@@ -705,6 +706,7 @@ namespace USBBase
                         }
                         else if (this.waitForDeviceAnswer)
                         {
+                            this.waitForDeviceAnswer = false;
                             string answer = ASCIIEncoding.ASCII.GetString(buffer).Substring(0, 1).ToUpper();
 
                             if (answer == "P" || answer == "F" || answer == "B")
@@ -925,8 +927,8 @@ namespace USBBase
 
         public bool BufferStatus()
         {
-            bool bRet = this.Send("S");
             this.waitForDeviceAnswer = true;
+            bool bRet = this.Send("S");
 
             Thread.Sleep(100);
 
@@ -935,8 +937,8 @@ namespace USBBase
 
         public bool BufferErease()
         {
-            bool bRet = this.Send("E"); ;
             this.waitForDeviceAnswer = true;
+            bool bRet = this.Send("E"); ;
 
             Thread.Sleep(100);
 
