@@ -313,6 +313,7 @@ namespace Design
             };
             alternateGradientBrush.InterpolationColors = newBlend;
             e.Graphics.FillRectangle(alternateGradientBrush, this.ClientRectangle);
+            alternateGradientBrush.Dispose();
         }
         #endregion
         /// <summary>
