@@ -182,8 +182,8 @@ namespace CurrentTester2
         }
 
         /// <summary>
-        /// Decodes the raw packets again, so the filter can be switched off as well as on, and
-        /// shows the battery result and the chart.
+        /// Decodes the raw packets again, so an opened file and packets that came after Stop are
+        /// in it, and shows the battery result and the chart.
         /// </summary>
         private void showMeasurement()
         {
