@@ -21,8 +21,7 @@ namespace Spire.Pdf.Graphics
         Left,
         Center,
         Right,
-        Justify,
-        Justified = Justify
+        Justify
     }
 
     public class PdfUnitConvertor

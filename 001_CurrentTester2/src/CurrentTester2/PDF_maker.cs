@@ -119,7 +119,7 @@ namespace CurrentTester2
 
         public void setAllJustification()
         {
-            alignJustify = new PdfStringFormat(Spire.Pdf.Graphics.PdfTextAlignment.Justified);
+            alignJustify = new PdfStringFormat(Spire.Pdf.Graphics.PdfTextAlignment.Justify);
             alignCenter = new PdfStringFormat(Spire.Pdf.Graphics.PdfTextAlignment.Center);
             alignLeft = new PdfStringFormat(Spire.Pdf.Graphics.PdfTextAlignment.Left);
             alignRight = new PdfStringFormat(Spire.Pdf.Graphics.PdfTextAlignment.Right);
