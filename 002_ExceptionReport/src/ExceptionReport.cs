@@ -30,7 +30,7 @@ namespace ExceptionReport
         public static void Start()
         {
             Application.SetUnhandledExceptionMode(UnhandledExceptionMode.ThrowException);
-            Application.ThreadException += new ThreadExceptionEventHandler(OnGuiUnhandedException);
+            Application.ThreadException += new ThreadExceptionEventHandler(OnGuiUnhandledException);
             AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionEventHandler(OnUnhandledException);
         }
 
@@ -39,7 +39,7 @@ namespace ExceptionReport
                 HandleUnhandledException(e.ExceptionObject);
         }
 
-        private static void OnGuiUnhandedException(object sender, ThreadExceptionEventArgs e)
+        private static void OnGuiUnhandledException(object sender, ThreadExceptionEventArgs e)
         {
             HandleUnhandledException(e.Exception);
         }

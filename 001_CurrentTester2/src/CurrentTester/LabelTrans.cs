@@ -299,11 +299,11 @@ namespace CurrentTester
         /// Top-level items must also be ToolStripMenuItem. A missing translation leaves the text
         /// empty, with no placeholder.
         /// </summary>
-        public void AutoTranslateMenuStrip(MenuStrip msTartgetMenustrip)
+        public void AutoTranslateMenuStrip(MenuStrip msTargetMenustrip)
         {
 
             List<ToolStripMenuItem> ltsmiTMP = new List<ToolStripMenuItem>();
-            foreach (ToolStripMenuItem tsmi in msTartgetMenustrip.Items)
+            foreach (ToolStripMenuItem tsmi in msTargetMenustrip.Items)
             {
                 ltsmiTMP.Add(tsmi);
                 ltsmiTMP.AddRange(GetItems(tsmi));

@@ -222,7 +222,7 @@ namespace CurrentTester
                                     int iTs = BitConverter.ToUInt16(ba, 2);
                                     cnt++;
 
-                                    int iSatus = ba[1];
+                                    int iStatus = ba[1];
                                     int iDif = iTs - iTsPre;
                                     iTsPre = iTs;
 

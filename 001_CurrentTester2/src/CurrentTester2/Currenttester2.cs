@@ -356,12 +356,12 @@ namespace CurrentTester2
         /// Top-level items are listed first and then their descendants. Unlike the form overloads,
         /// a missing translation leaves the text empty with no placeholder.
         /// </summary>
-        public void AutoTranslateMenuStrip(MenuStrip msTartgetMenustrip)
+        public void AutoTranslateMenuStrip(MenuStrip msTargetMenustrip)
         {
             
 
             List<ToolStripMenuItem> tsMenuitem = new List<ToolStripMenuItem>();
-            foreach (ToolStripMenuItem tsItem in msTartgetMenustrip.Items.OfType<ToolStripMenuItem>())
+            foreach (ToolStripMenuItem tsItem in msTargetMenustrip.Items.OfType<ToolStripMenuItem>())
             {
                 tsMenuitem.Add(tsItem);
                 tsMenuitem.AddRange(GetItems(tsItem));

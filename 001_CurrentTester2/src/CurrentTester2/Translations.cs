@@ -14,10 +14,10 @@ namespace CurrentTester2
         /// </summary>
         public Translations(IRegistryHandler regHandler)
         {
-            // lTrans must be created before adddLanguages runs, since every entry below is written
+            // lTrans must be created before addLanguages runs, since every entry below is written
             // into it. Swapping these two lines would throw a NullReferenceException.
             this.lTrans = new LabelTrans(regHandler);
-            adddLanguages();
+            addLanguages();
         }
         /// <summary>
         /// Registers every interface text for each language. Entries are grouped by language:
@@ -26,7 +26,7 @@ namespace CurrentTester2
         /// fileToolStripMenuItem. A new text needs a setValue call under each language block, or
         /// that language has no entry for the key.
         /// </summary>
-        public void adddLanguages()
+        public void addLanguages()
         {
             // The first argument is the language key used by every setValue call below. The second
             // is the language's own name for itself, and here the two are the same.
