@@ -281,7 +281,6 @@ namespace Design
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            Graphics g = e.Graphics;
 
 
             // Border and centre are the same colour, so the background is flat for the top 90% of

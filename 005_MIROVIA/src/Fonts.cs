@@ -117,15 +117,14 @@ namespace MIROVIA
     {
       PrivateFontCollection pfc = new PrivateFontCollection();
 
-      byte[] fontBytes = MIROVIA.Properties.Resources.icons;
       Byte[] fontData = MIROVIA.Properties.Resources.icons;
-      Int32 dataLength = MIROVIA.Properties.Resources.icons.Length;
+      Int32 dataLength = fontData.Length;
       IntPtr unsafePtr = Marshal.AllocCoTaskMem(dataLength);
       Marshal.Copy(fontData, 0, unsafePtr, dataLength);
       uint cFonts = 0;
       // The length passed is the resource size in bytes, the same count copied into the buffer
       // above.
-      AddFontMemResourceEx(unsafePtr, (uint)fontBytes.Length, IntPtr.Zero, ref cFonts);
+      AddFontMemResourceEx(unsafePtr, (uint)dataLength, IntPtr.Zero, ref cFonts);
       pfc.AddMemoryFont(unsafePtr, dataLength);
       lFontCollections.Add(pfc);
 
@@ -144,13 +143,12 @@ namespace MIROVIA
     {
       PrivateFontCollection pfc = new PrivateFontCollection();
 
-      byte[] fontBytes = MIROVIA.Properties.Resources.font_regular;
       Byte[] fontData = MIROVIA.Properties.Resources.font_regular;
-      Int32 dataLength = MIROVIA.Properties.Resources.font_regular.Length;
+      Int32 dataLength = fontData.Length;
       IntPtr unsafePtr = Marshal.AllocCoTaskMem(dataLength);
       Marshal.Copy(fontData, 0, unsafePtr, dataLength);
       uint cFonts = 0;
-      AddFontMemResourceEx(unsafePtr, (uint)fontBytes.Length, IntPtr.Zero, ref cFonts);
+      AddFontMemResourceEx(unsafePtr, (uint)dataLength, IntPtr.Zero, ref cFonts);
       pfc.AddMemoryFont(unsafePtr, dataLength);
       lFontCollections.Add(pfc);
 
@@ -165,13 +163,12 @@ namespace MIROVIA
     {
       PrivateFontCollection pfc = new PrivateFontCollection();
 
-      byte[] fontBytes = MIROVIA.Properties.Resources.font_regular;
       Byte[] fontData = MIROVIA.Properties.Resources.font_regular;
-      Int32 dataLength = MIROVIA.Properties.Resources.font_regular.Length;
+      Int32 dataLength = fontData.Length;
       IntPtr unsafePtr = Marshal.AllocCoTaskMem(dataLength);
       Marshal.Copy(fontData, 0, unsafePtr, dataLength);
       uint cFonts = 0;
-      AddFontMemResourceEx(unsafePtr, (uint)fontBytes.Length, IntPtr.Zero, ref cFonts);
+      AddFontMemResourceEx(unsafePtr, (uint)dataLength, IntPtr.Zero, ref cFonts);
       pfc.AddMemoryFont(unsafePtr, dataLength);
       lFontCollections.Add(pfc);
 
@@ -188,13 +185,12 @@ namespace MIROVIA
     {
       PrivateFontCollection pfc = new PrivateFontCollection();
 
-      byte[] fontBytes = MIROVIA.Properties.Resources.digimono;
       Byte[] fontData = MIROVIA.Properties.Resources.digimono;
-      Int32 dataLength = MIROVIA.Properties.Resources.digimono.Length;
+      Int32 dataLength = fontData.Length;
       IntPtr unsafePtr = Marshal.AllocCoTaskMem(dataLength);
       Marshal.Copy(fontData, 0, unsafePtr, dataLength);
       uint cFonts = 0;
-      AddFontMemResourceEx(unsafePtr, (uint)fontBytes.Length, IntPtr.Zero, ref cFonts);
+      AddFontMemResourceEx(unsafePtr, (uint)dataLength, IntPtr.Zero, ref cFonts);
       pfc.AddMemoryFont(unsafePtr, dataLength);
       lFontCollections.Add(pfc);
 
@@ -213,13 +209,12 @@ namespace MIROVIA
     {
       PrivateFontCollection pfc = new PrivateFontCollection();
 
-      byte[] fontBytes = MIROVIA.Properties.Resources.electrolize_regular;
       Byte[] fontData = MIROVIA.Properties.Resources.electrolize_regular;
-      Int32 dataLength = MIROVIA.Properties.Resources.electrolize_regular.Length;
+      Int32 dataLength = fontData.Length;
       IntPtr unsafePtr = Marshal.AllocCoTaskMem(dataLength);
       Marshal.Copy(fontData, 0, unsafePtr, dataLength);
       uint cFonts = 0;
-      AddFontMemResourceEx(unsafePtr, (uint)fontBytes.Length, IntPtr.Zero, ref cFonts);
+      AddFontMemResourceEx(unsafePtr, (uint)dataLength, IntPtr.Zero, ref cFonts);
       pfc.AddMemoryFont(unsafePtr, dataLength);
       lFontCollections.Add(pfc);
 
@@ -234,13 +229,12 @@ namespace MIROVIA
     {
       PrivateFontCollection pfc = new PrivateFontCollection();
 
-      byte[] fontBytes = MIROVIA.Properties.Resources.heading;
       Byte[] fontData = MIROVIA.Properties.Resources.heading;
-      Int32 dataLength = MIROVIA.Properties.Resources.heading.Length;
+      Int32 dataLength = fontData.Length;
       IntPtr unsafePtr = Marshal.AllocCoTaskMem(dataLength);
       Marshal.Copy(fontData, 0, unsafePtr, dataLength);
       uint cFonts = 0;
-      AddFontMemResourceEx(unsafePtr, (uint)fontBytes.Length, IntPtr.Zero, ref cFonts);
+      AddFontMemResourceEx(unsafePtr, (uint)dataLength, IntPtr.Zero, ref cFonts);
       pfc.AddMemoryFont(unsafePtr, dataLength);
       lFontCollections.Add(pfc);
 

@@ -245,7 +245,7 @@ namespace USBBase
 
             hwRegHandler = new RegistryHandler(asm.AssemblyCompany, this.sn);
 
-            int iConnections = (int)(Int16.Parse(this.hwRegHandler.getRegString("CC", "0")));
+            int iConnections = Int16.Parse(this.hwRegHandler.getRegString("CC", "0"));
             iConnections++;
 
             hwRegHandler.setRegString("CC", iConnections.ToString());

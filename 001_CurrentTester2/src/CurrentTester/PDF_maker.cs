@@ -143,8 +143,7 @@ namespace CurrentTester
 
         public void setPhoto(Bitmap beforeBarBitmap)
         {
-            Image imgBitmap = beforeBarBitmap;
-            imgBeforeBar = PdfImage.FromImage(imgBitmap);
+            imgBeforeBar = PdfImage.FromImage(beforeBarBitmap);
         }
 
         /// <summary>

@@ -88,7 +88,7 @@ namespace CurrentTester2
             mArray02[inrow + 1] = ans[inrow + 3];
             // The second pass runs from the end toward index 0, so the phase lag of the first pass
             // is undone.
-            for (long i = -(inrow - (long)1); i <= 0; i++)
+            for (long i = -(inrow - 1); i <= 0; i++)
                 mArray02[-i] = a * ans[-i + 2] + b * ans[-i + 3] + c * ans[-i + 4]
                                 + d * mArray02[-i + 1] + e * mArray02[-i + 2];
             for (long i = 0; i < inrow; i++)

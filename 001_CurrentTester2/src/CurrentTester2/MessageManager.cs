@@ -346,7 +346,7 @@ namespace CurrentTester2
             int timeCurrL = 0;
             int timeLastL = 0;
             int tOvfl = 0;
-            byte cStatusPrec = (byte)0b00010000;
+            byte cStatusPrec = 0b00010000;
             try
             {
 
@@ -364,7 +364,7 @@ namespace CurrentTester2
 
                         cnt++;
                         
-                        byte st = (byte)(baj[1]);
+                        byte st = baj[1];
 
                         // Logs packets that break sequence: a step other than 30, or status bits
                         // (mask 0xFC) that differ from the previous packet. The samples are still

@@ -143,8 +143,7 @@ namespace CurrentTester2
         }
         public void setPhoto(System.Drawing.Bitmap beforeBarBitmap)
         {
-            Image bmb = beforeBarBitmap;
-            imgBeforeBar = PdfImage.FromImage(bmb);
+            imgBeforeBar = PdfImage.FromImage(beforeBarBitmap);
         }
         /// <summary>
         /// Draws a bordered box by filling the outer rectangle and then painting white inside it,
