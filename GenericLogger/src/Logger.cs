@@ -96,10 +96,10 @@ namespace GenericLogger
             // Expects a stack trace as text with the calling frame on the third line; fewer than
             // three lines throws IndexOutOfRangeException.
             String[] array = stackTraceString.Split('\n');
-            String[] arrayGB = array[2].Split('\\');
+            String[] arrayPathParts = array[2].Split('\\');
             // Keeps only the text after the last backslash, so file name and line number, with ';'
             // in place of ',' and all spaces removed.
-            return arrayGB[arrayGB.Length - 1].Replace('\r', ' ').Replace(',', ';').Replace("sor", "Line").Replace(" ", "");
+            return arrayPathParts[arrayPathParts.Length - 1].Replace('\r', ' ').Replace(',', ';').Replace("sor", "Line").Replace(" ", "");
         }
 
         public static void setLogPath(String logPath)

@@ -215,12 +215,12 @@ namespace CurrentTester2
             lineRect = new RectangleF(startx, starty, widthx, spane);
             page.Canvas.DrawString(sCompanyName, headerFont, myBlackBrush, lineRect, alignCenter);
             //-------------------2-----------------------
-            string sSN = sStreet + ", " + sCity + ", " + sZIP;
+            string sFullAddress = sStreet + ", " + sCity + ", " + sZIP;
             lineRect = new RectangleF(startx,
                                       starty+spane,
                                       widthx,
                                       spane);
-            page.Canvas.DrawString(sSN, robotoFont, myBlackBrush, lineRect, alignCenter);
+            page.Canvas.DrawString(sFullAddress, robotoFont, myBlackBrush, lineRect, alignCenter);
             //-------------------3-----------------------
             string sPE = sPhone + "  " + sEmail;
             lineRect = new RectangleF(startx,
